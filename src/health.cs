@@ -1,0 +1,67 @@
+using UnityEngine;
+
+public class health : MonoBehaviour {
+    GameObject healthGUI;
+    public int af;
+    public GameObject defeatGUI;
+    public GameObject gameHudGUI;
+    public GameObject timerGUI;
+    public GUIText TimeText;
+
+    
+    
+    // Use this for initialization
+    void Awake () {
+        // Found in Awake so Start and any early ApplyDamage call already have the text object.
+        healthGUI = GameObject.Find("healthText");
+    }
+    void Start () {
+
+        // Health starts at 100 here, overriding any value set in the inspector.
+        af = 100;
+        healthGUI.guiText.text = af.ToString ();
+
+		// Disabling defeatGUI immediately when called
+		GameObject.Find ("gameOver").guiTexture.enabled = false;
+    }
+    public void ApplyDamage(int damageAmount) {
+
+        af = af - damageAmount;
+        healthGUI.guiText.text = af.ToString();
+        // Runs on every hit at or below zero, so a later hit re-shows the game-over screen again.
+        if (af <= 0)  {
+			// Enabled defeatGUI when health reached 0
+			GameObject.Find ("gameOver").guiTexture.enabled = true;
+			// Disabled gameHudGUI when when health reached 0
+			GameObject.Find ("hudGame 1").guiTexture.enabled = false;
+			GameObject.Find ("TimeText").guiText.enabled = false;
+			// GameOver 
+			GameOver();
+        }
+	}
+    void OnCollisionEnter(Collision col) {
+        // Takes 100 without calling ApplyDamage, so the on-screen number and game-over check are
+        // not updated here.
+        if (col.gameObject.name == "laser")
+            af -= 100;
+    }
+    public void ApplyHealth(int healthAmount) {
+        af = af + healthAmount;
+        healthGUI.guiText.text = af.ToString();
+    }
+    public void GameOver() {
+		// Called only from ApplyDamage, so the restart and quit buttons are read only in the frame
+		// a hit lands.
+		if (Input.GetKeyDown ("joystick button 0")) {
+			// restart the level
+			Application.LoadLevel("gameLevelStart");
+				// Output text to console
+				Debug.Log("RestartingLevel");
+		}
+        if (Input.GetKeyDown("joystick button 1")) {
+            Application.Quit();
+                // Output text to console
+                Debug.Log("Game Over");
+        }
+    }
+}
