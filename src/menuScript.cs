@@ -59,7 +59,13 @@ public partial class menuScript : MonoBehaviour
 	public IEnumerator EnableSpade()
 	{
 		yield return new WaitForSeconds(0.5f);
-
+		spade.GetComponent<spadeScript>().enabled = true;
+	}
+	
+	// Keeps the player still under the menus.
+	public void DisableSpade()
+	{
+		spade.GetComponent<spadeScript>().enabled = false;
 	}
 	
 	public void Gameplay()
