@@ -35,23 +35,22 @@ public class health : MonoBehaviour {
 			// Disabled gameHudGUI when when health reached 0
 			GameObject.Find ("hudGame 1").guiTexture.enabled = false;
 			GameObject.Find ("TimeText").guiText.enabled = false;
-			// GameOver 
-			GameOver();
         }
 	}
+    void Update () {
+        if (af <= 0)
+            GameOver();
+    }
     void OnCollisionEnter(Collision col) {
-        // Takes 100 without calling ApplyDamage, so the on-screen number and game-over check are
-        // not updated here.
         if (col.gameObject.name == "laser")
-            af -= 100;
+            ApplyDamage(100);
     }
     public void ApplyHealth(int healthAmount) {
         af = af + healthAmount;
         healthGUI.guiText.text = af.ToString();
     }
     public void GameOver() {
-		// Called only from ApplyDamage, so the restart and quit buttons are read only in the frame
-		// a hit lands.
+		// Called from Update in every frame once health is at or below 0.
 		if (Input.GetKeyDown ("joystick button 0")) {
 			// restart the level
 			Application.LoadLevel("gameLevelStart");

@@ -9,6 +9,7 @@ public class victoryEnd : MonoBehaviour
 	public GameObject timerGUI;
 	public GameObject victoryGUI;
 	public GameObject defeatGUI;
+	bool reached;
 
 	public void Awake()
 	{
@@ -24,9 +25,15 @@ public class victoryEnd : MonoBehaviour
 			GameObject.Find("victory").guiTexture.enabled = true;
 			GameObject.Find("hudGame 1").guiTexture.enabled = false;
 			GameObject.Find("TimeText").guiText.enabled = false;
-			GameOver();
+			reached = true;
 		}
 
+	}
+
+	public void Update()
+	{
+		if(reached)
+			GameOver();
 	}
 
 	public void GameOver()

@@ -35,6 +35,15 @@ public class JobTests : LevelTest
 	}
 
 	[Fact]
+	public void LaserEndsTheGameAndTheButtonsWorkAfterIt()
+	{
+		Touch(10, -9.2f);
+		Assert.Equal("0", Text("healthText"));
+		Assert.True(Shown("gameOver"));
+		AssertButtonsRestartAndQuit();
+	}
+
+	[Fact]
 	public void MenusMoveBetweenScreens()
 	{
 		Assert.Equal("Title Screen", State);

@@ -29,4 +29,15 @@ public abstract class LevelTest
 		player.transform.position = new Vector3(x, 0, z);
 		Program.Play(0.02f);
 	}
+
+	protected void AssertButtonsRestartAndQuit()
+	{
+		Program.Play(0.1f);
+		Input.Hold("joystick button 1");
+		Program.Play(0.02f);
+		Assert.True(Application.hasQuit);
+		Input.Hold("joystick button 0");
+		Program.Play(0.02f);
+		Assert.NotSame(player, Find("First Person Controller"));
+	}
 }

@@ -130,12 +130,13 @@ public class PlayTests : LevelTest
 	}
 
 	[Fact]
-	public void VictoryShows()
+	public void VictoryShowsAndTheButtonsWorkAfterIt()
 	{
 		Touch(-3, 4.2f);
 		Assert.True(Shown("victory"));
 		Assert.False(Shown("hudGame 1"));
 		Assert.False(Find("TimeText").guiText.enabled);
+		AssertButtonsRestartAndQuit();
 	}
 
 	[Fact]
