@@ -292,8 +292,7 @@ public partial class menuScript : MonoBehaviour
 		
 		iTween.MoveTo(purpleChip, new Vector3(0.387f, 1.12f, 0f), 1);
 		
-		audio.clip = chips;
-		audio.Play();
+		audio.PlayOneShot(chips);
 		
 		audio.clip = cards;
 		audio.Play();

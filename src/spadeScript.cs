@@ -186,7 +186,7 @@ public class spadeScript : MonoBehaviour {
 					
 					// added for the CharacterMotor run control
 					float mSpeedModifier = walkSpeed;
-					if(chMotor.grounded && Input.GetKey("joystick button 4") || Input.GetKey("joystick button 4"))
+					if(chMotor.grounded && Input.GetKey("joystick button 4"))
 				mSpeedModifier = runSpeed;
 				
 				// Crouch overrides running: height 1 with the center lowered by 0.5 so the bottom

@@ -25,7 +25,7 @@ public class speed : MonoBehaviour
         moveDirection.y -= gravity * Time.deltaTime;
         // SimpleMove uses only x and z and applies its own gravity, so the y value set above has
         // no effect.
-        controller.SimpleMove(moveDirection * Time.deltaTime);
+        controller.SimpleMove(moveDirection);
 
     }
             

@@ -53,7 +53,8 @@ public class weaponz : MonoBehaviour
 				Debug.Log("You are firing bullet gun");
 				// Turns the decal so its forward axis faces along the surface normal.
 				Quaternion hitRotation = Quaternion.FromToRotation(Vector3.forward, hit.normal);
-				UnityEngine.Object.Instantiate(bulletHoleDecal, hit.point, hitRotation);
+				if(hit.collider != null)
+					UnityEngine.Object.Instantiate(bulletHoleDecal, hit.point, hitRotation);
 			}
 
 			// Damage uses the ray, so either weapon deals 10 to an Enemy within 15 units.

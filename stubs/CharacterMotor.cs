@@ -1,10 +1,10 @@
 // Stand-in for CharacterMotor, the Unity standard asset that drives a first person controller: only
-// the fields that spadeScript sets and reads.
+// the members that spadeScript sets and reads. It is grounded when its CharacterController is.
 using UnityEngine;
 
 public class CharacterMotor : MonoBehaviour
 {
-	public bool grounded;
+	public bool grounded { get { return GetComponent<CharacterController>().isGrounded; } }
 	public CharacterMotorMovement movement = new CharacterMotorMovement();
 }
 

@@ -205,6 +205,7 @@ namespace UnityEngine
 		public AudioClip clip;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
+		public void PlayOneShot(AudioClip oneShot) { }
 	}
 
 	public class Texture : Object { }

@@ -103,7 +103,7 @@ public class PlayTests : LevelTest
 		Transform mover = Find("mover").transform;
 		Input.SetAxis("Vertical", 1);
 		Program.Play(1);
-		Assert.True(mover.position.z > -9.95f);
+		Assert.True(mover.position.z > -5);
 		Input.SetAxis("Mouse X", 1);
 		Program.Play(0.1f);
 		Assert.True(mover.TransformDirection(Vector3.forward).x > 0.1f);
@@ -165,9 +165,10 @@ public class PlayTests : LevelTest
 		GameObject enemy = Find("Enemy");
 		Touch(0, 5);
 		enemy.transform.position = new Vector3(0, 0, 20.6f);
-		Input.Hold("Fire2");
+		Input.Hold("Alpha2", "Fire2");
 		Program.Play(0.02f);
 		Assert.Equal(100, Health(enemy));
+		Assert.Null(Find("bulletHole(Clone)"));
 		enemy.transform.position = new Vector3(0, 0, 20.4f);
 		Input.Hold();
 		Program.Play(0.02f);
