@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class health : MonoBehaviour {
     GameObject healthGUI;
-    public int af;
+    public int currentHealth;
     public GameObject defeatGUI;
     public GameObject gameHudGUI;
     public GameObject timerGUI;
@@ -18,18 +18,18 @@ public class health : MonoBehaviour {
     void Start () {
 
         // Health starts at 100 here, overriding any value set in the inspector.
-        af = 100;
-        healthGUI.guiText.text = af.ToString ();
+        currentHealth = 100;
+        healthGUI.guiText.text = currentHealth.ToString ();
 
 		// Disabling defeatGUI immediately when called
 		GameObject.Find ("gameOver").guiTexture.enabled = false;
     }
     public void ApplyDamage(int damageAmount) {
 
-        af = af - damageAmount;
-        healthGUI.guiText.text = af.ToString();
+        currentHealth = currentHealth - damageAmount;
+        healthGUI.guiText.text = currentHealth.ToString();
         // Runs on every hit at or below zero, so a later hit re-shows the game-over screen again.
-        if (af <= 0)  {
+        if (currentHealth <= 0)  {
 			// Enabled defeatGUI when health reached 0
 			GameObject.Find ("gameOver").guiTexture.enabled = true;
 			// Disabled gameHudGUI when when health reached 0
@@ -38,7 +38,7 @@ public class health : MonoBehaviour {
         }
 	}
     void Update () {
-        if (af <= 0)
+        if (currentHealth <= 0)
             GameOver();
     }
     void OnCollisionEnter(Collision col) {
@@ -46,8 +46,8 @@ public class health : MonoBehaviour {
             ApplyDamage(100);
     }
     public void ApplyHealth(int healthAmount) {
-        af = af + healthAmount;
-        healthGUI.guiText.text = af.ToString();
+        currentHealth = currentHealth + healthAmount;
+        healthGUI.guiText.text = currentHealth.ToString();
     }
     public void GameOver() {
 		// Called from Update in every frame once health is at or below 0.

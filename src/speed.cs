@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class speed : MonoBehaviour
 {
-    public int ag = 6;
+    public int moveSpeed = 6;
     public int gravity = 20;
 
     private Vector3 moveDirection = Vector3.zero;
@@ -15,7 +15,7 @@ public class speed : MonoBehaviour
             // Only forward and back input moves; horizontal input is ignored here.
             moveDirection = new Vector3(0, 0, Input.GetAxis("Vertical"));
             moveDirection = transform.TransformDirection(moveDirection);
-            moveDirection *= ag;
+            moveDirection *= moveSpeed;
                        
         }
 
