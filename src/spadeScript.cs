@@ -47,10 +47,10 @@ public class spadeScript : MonoBehaviour {
         spadeCharacter.animation["runBackward"].layer = 0;
         spadeCharacter.animation["strafeRunLeft"].layer = 0;
         spadeCharacter.animation["strafeRunRight"].layer = 0;
-		chMotor = (CharacterMotor)GetComponent (typeof(CharacterMotor));
+		chMotor = GetComponent<CharacterMotor> ();
 		tr = transform;
         //step 1 of crouch control get character controller
-        ch = (CharacterController)GetComponent(typeof(CharacterController));
+        ch = GetComponent<CharacterController>();
         // Kept as the standing height of the controller.
         startingHeight = ch.height;
 
@@ -216,7 +216,7 @@ public class spadeScript : MonoBehaviour {
     void FixedUpdate()
     {
         {
-            CharacterController controller = (CharacterController)GetComponent(typeof(CharacterController));
+            CharacterController controller = GetComponent<CharacterController>();
             // Input sets horizontal motion only when grounded; in the air the last direction is
             // kept and only gravity builds up.
             if (controller.isGrounded)

@@ -9,7 +9,7 @@ public class speed : MonoBehaviour
 
     void FixedUpdate()
     {
-        CharacterController controller = (CharacterController)GetComponent(typeof(CharacterController));
+        CharacterController controller = GetComponent<CharacterController>();
         if (controller.isGrounded)
         {
             // Only forward and back input moves; horizontal input is ignored here.

@@ -31,7 +31,6 @@ public class weaponz : MonoBehaviour
 		}
 
 		RaycastHit hit;
-		hit = new RaycastHit();
 		Vector3 fwd = mainCamera.transform.TransformDirection(Vector3.forward);
 		// Cast every frame up to 15 units; the Fire2 branches reuse this hit.
 		Physics.Raycast(mainCamera.transform.position, fwd, out hit, 15);
@@ -42,8 +41,7 @@ public class weaponz : MonoBehaviour
 			if(activeWeapon == "ProjectileGun")
 			{
 				Debug.Log("You are firing projectile gun");
-				Rigidbody clone = null;
-				clone = (Rigidbody)UnityEngine.Object.Instantiate(projectiles, projectileGun.transform.position, projectileGun.transform.rotation);
+				Rigidbody clone = (Rigidbody)Instantiate(projectiles, projectileGun.transform.position, projectileGun.transform.rotation);
 				// Speed 20 sends the clone 20 units per second along the barrel's forward.
 				clone.velocity = clone.transform.TransformDirection(Vector3.forward * projectileSpeed);
 			}
@@ -54,12 +52,12 @@ public class weaponz : MonoBehaviour
 				// Turns the decal so its forward axis faces along the surface normal.
 				Quaternion hitRotation = Quaternion.FromToRotation(Vector3.forward, hit.normal);
 				if(hit.collider != null)
-					UnityEngine.Object.Instantiate(bulletHoleDecal, hit.point, hitRotation);
+					Instantiate(bulletHoleDecal, hit.point, hitRotation);
 			}
 
 			// Damage uses the ray, so either weapon deals 10 to an Enemy within 15 units.
 			if(hit.collider != null && hit.collider.gameObject.tag == "Enemy")
-				((AIBehavior.AIBehaviors)hit.collider.gameObject.GetComponent(typeof(AIBehavior.AIBehaviors))).GotHit(10);
+				hit.collider.gameObject.GetComponent<AIBehavior.AIBehaviors>().GotHit(10);
 		}
 	}
 

@@ -155,7 +155,6 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
 		public string tag => gameObject.tag;
-		public Component GetComponent(Type type) => gameObject.GetComponent(type);
 		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
 		public AudioSource audio => gameObject.audio;
 		public Renderer renderer => gameObject.renderer;
