@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 // The HUD, the menus and the pieces that the player touches.
-public class JobTests : LevelTest
+public class HudAndMenuTests : LevelTest
 {
 	string State => menu.GetComponent<GameState>().gameState;
 
